@@ -184,7 +184,7 @@ public class GameHome : MonoBehaviour
 
     public void clickedBack()
     {
-        Application.LoadLevel("Home");
+        Application.LoadLevel("HomeScene");
     }
     /// <summary>
     /// Grants the one-time reward of 10 hints after 2 seconds. i 0 is the rating reward and i 1 is

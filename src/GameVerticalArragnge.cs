@@ -27,6 +27,11 @@ public class GameVerticalArragnge : MonoBehaviour {
 		print (DownloadSQL.aldelin);
 	}
 
+	void Start()
+	{
+		AddHorizentleOB ();
+	}
+
 	public void AddHorizentleOB () {
 
 

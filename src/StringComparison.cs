@@ -113,7 +113,7 @@ public class StringComparison : MonoBehaviour
     }
 
     /// <summary>
-    /// Only the first matching answer is counted. Matching a word that was already solved counts
+    /// Only the first matching answer is counted. A word that was already solved is not counted
     /// again toward ansCompleted.
     /// </summary>
     public void DoCompareStrings()
@@ -122,7 +122,10 @@ public class StringComparison : MonoBehaviour
         {
             if (ReadString.Equals(AnsList[i]))
             {
-                ansCompleted++;
+                if ((int) solvedList[i] == 0)
+                {
+                    ansCompleted++;
+                }
                 CorrectAnsNumber = i;
                 solvedList[i] = 1;
                 AnsCorrect = true;
@@ -160,6 +163,13 @@ public class StringComparison : MonoBehaviour
         yield return new WaitForSeconds(delay);
         ButtonsGropPanel.GetComponent<Animator>().SetInteger("State", 1);
         HeaderPanel.GetComponent<Animator>().SetInteger("State", 1);
+        // Finishing the newest unlocked level unlocks the next one and gives the pack's points.
+        if (StringValues.CurrentLevel + 1 == StringValues.LevelUnlocked)
+        {
+            StringValues.LevelUnlocked++;
+            StringValues.Score += LevelPackSelectScript.AddPoint;
+            StringValues.SaveData();
+        }
         GameCenter.uploadDataToGameCenter(StringValues.Score);
     }
     /// <summary>
@@ -187,7 +197,7 @@ public class StringComparison : MonoBehaviour
             if (HintAnsNO < AnsList.Count)
             {
                 // Answers that are solved or too short are skipped by moving to the next one and
-                // recursing.
+                // recursing; HintAnsNO moves once per answer.
                 if (HintAnsIndex <= ((string) AnsList[HintAnsNO]).Length && (int) solvedList[HintAnsNO] == 0)
                 {
                     StringValues.TotalHintRemain -= 1;
@@ -196,13 +206,13 @@ public class StringComparison : MonoBehaviour
                     // With HintAnsIndex 2 and the answer "WORD", this shows "WO**".
                     string temp = ((string) AnsList[HintAnsNO]).Substring(0, HintAnsIndex);
                     AnsText[HintAnsNO].text = temp + ReturnStar(HintAnsIndex, ((string) AnsList[HintAnsNO]).Length);
+                    HintAnsNO++;
                 }
                 else
                 {
                     HintAnsNO++;
                     GetHint();
                 }
-                HintAnsNO++;
             }
             else
             {
