@@ -34,7 +34,7 @@ public class GameHost
     }
 
     /// <summary>
-    /// press Component.Method [n] | tap NAME | swipe LETTERS | key escape | wait SECONDS | show
+    /// press Component.Method [n] | tap NAME | swipe LETTERS [hold] | key escape | wait SECONDS | show
     /// </summary>
     public string Run(string line)
     {
@@ -47,11 +47,11 @@ public class GameHost
             {
                 case "press": Press(argument, words.Skip(2).Select(int.Parse).Cast<object>().ToArray()); break;
                 case "tap": Tap(argument); break;
-                case "swipe": Swipe(argument, true); break;
+                case "swipe": Swipe(argument, words.Length < 3 || words[2] != "hold"); break;
                 case "key" when argument == "escape": Input.SetKeyDown(KeyCode.Escape); break;
                 case "wait": Wait(float.Parse(argument, System.Globalization.CultureInfo.InvariantCulture)); break;
                 case "show": break;
-                default: Console.WriteLine("commands: press Component.Method [n], tap NAME, swipe LETTERS, key escape, wait SECONDS, show"); return;
+                default: Console.WriteLine("commands: press Component.Method [n], tap NAME, swipe LETTERS [hold], key escape, wait SECONDS, show"); return;
             }
             Settle();
         });
@@ -79,7 +79,7 @@ public class GameHost
     /// Touches down on the first letter (unless a swipe is under way), moves across the rest a frame
     /// each, and lifts when asked.
     /// </summary>
-    public void Swipe(string letters, bool lift)
+    void Swipe(string letters, bool lift)
     {
         ButtonClick[] grid = Engine.All().Select(go => go.GetComponent<ButtonClick>()).Where(b => b != null).ToArray();
         foreach (char letter in letters.ToUpperInvariant())
@@ -124,7 +124,8 @@ public class GameHost
         catch (TargetInvocationException e) { Console.WriteLine("error: " + e.InnerException); }
     }
 
-    string Capture(Action action)
+    /// <summary>Runs an action and returns what it printed, then what the screen shows.</summary>
+    public string Capture(Action action)
     {
         StringWriter output = new StringWriter();
         TextWriter console = Console.Out;
