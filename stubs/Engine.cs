@@ -40,8 +40,6 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
         internal bool asset;
 
-        public GameObject() : this("New Game Object") { }
-
         public GameObject(string name)
         {
             this.name = name;
