@@ -154,13 +154,12 @@ namespace UnityEngine
 
     public class MonoBehaviour : Behaviour
     {
-        public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
+        public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(routine); }
         public static void print(object message) { Debug.Log(message); }
     }
 
     public sealed class Coroutine
     {
-        internal MonoBehaviour owner;
         internal IEnumerator routine;
         internal int frame;
         internal double resumeAt;
@@ -280,9 +279,9 @@ namespace UnityEngine
             catch (TargetInvocationException e) { Debug.LogError(e.InnerException); }
         }
 
-        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
+        internal static Coroutine StartCoroutine(IEnumerator routine)
         {
-            Coroutine c = new Coroutine { owner = owner, routine = routine };
+            Coroutine c = new Coroutine { routine = routine };
             Resume(c);
             return c;
         }
