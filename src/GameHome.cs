@@ -44,11 +44,12 @@ public class GameHome : MonoBehaviour
     }
 
     /// <summary>
-    /// Re-dims the reward buttons each frame, because the rewards can be granted by coroutines
-    /// after a delay.
+    /// Re-dims the reward buttons and refreshes the hint count each frame, because the rewards can
+    /// be granted by coroutines after a delay.
     /// </summary>
     void LateUpdate()
     {
+        TotalHintRemain.text = StringValues.TotalHintRemain + string.Empty;
         if (StringValues.FBShareDone == 0)
         {
             FBShareCanvas.alpha = 1f;
@@ -219,11 +220,12 @@ public class GameHome : MonoBehaviour
         }
     }
     /// <summary>
-    /// Tries the app link first. If the app did not pause within half a second, leftApp is still
-    /// false, so the web page is opened instead.
+    /// Tries the app link first. leftApp is cleared before it; if the app did not pause within half a
+    /// second, leftApp is still false, so the web page is opened instead.
     /// </summary>
     IEnumerator OpenFacebookPage()
     {
+        leftApp = false;
         Application.OpenURL(StringValues.fb);
         yield return new WaitForSeconds(.5f);
         if (leftApp)
@@ -243,6 +245,7 @@ public class GameHome : MonoBehaviour
     }
     IEnumerator OpenAmazonePage()
     {
+        leftApp = false;
         Application.OpenURL("amzn://apps/android?p=" + Application.bundleIdentifier);
         yield return new WaitForSeconds(.5f);
         if (leftApp)
@@ -262,6 +265,7 @@ public class GameHome : MonoBehaviour
     }
     IEnumerator OpenRateUsPage()
     {
+        leftApp = false;
         Application.OpenURL("market://details?id=" + Application.bundleIdentifier);
         yield return new WaitForSeconds(.5f);
         if (leftApp)
@@ -280,6 +284,7 @@ public class GameHome : MonoBehaviour
                 StartCoroutine(done(0));
             }
         }
+        rate_clicked = 0;
     }
     /// <summary>
     /// Sets the flag that tells the open-page coroutines the external link took the user out of the
@@ -333,6 +338,7 @@ public class GameHome : MonoBehaviour
     public void ShareImage(Texture2D texture)
     {
         print("called");
+        bool shared = false;
         try
         {
             byte[] bytes = texture.EncodeToPNG();
@@ -352,20 +358,23 @@ public class GameHome : MonoBehaviour
             intentObject.Call<AndroidJavaObject>("setType", "text/plain");
             intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_TEXT"), message+"\n"+url);
             intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_SUBJECT"), "SUBJECT");
-            // The last setType call wins, so the intent goes out as image/jpeg.
-            intentObject.Call<AndroidJavaObject>("setType", "image/jpeg");
+            // The last setType call wins, so the intent goes out as image/png, the file written above.
+            intentObject.Call<AndroidJavaObject>("setType", "image/png");
 
             AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
             AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject>("currentActivity");
 
             currentActivity.Call("startActivity", intentObject);
+            shared = true;
         }
-        catch
+        catch (Exception e)
         {
+            Debug.LogWarning("Share failed: " + e.Message);
         }
         finally
         {
-            if (!StringValues.test && StringValues.TwitterShareDone == 0 )
+            // The reward is given only when the share was started.
+            if (shared && !StringValues.test && StringValues.TwitterShareDone == 0 )
             {
                 print("share");
                 StringValues.TotalHintRemain += 10;
