@@ -80,8 +80,6 @@ public class GameHome : MonoBehaviour
     {
         
         StringValues.LoadData();
-        StringValues.LoadData();
-        StringValues.LoadData();
         TotalHintRemain = GameObject.Find("TotalHintRemain").GetComponent<Text>();
         
         TotalHintRemain.text = StringValues.TotalHintRemain + string.Empty;
@@ -135,8 +133,6 @@ public class GameHome : MonoBehaviour
             FBShareCanvas.alpha = 0.5f;
             StringValues.SaveData();
         }
-        string message = "I have got " + StringValues.Score + " Points. Let's see if you could beat mine. ";
-        string url = "https://itunes.apple.com/us/app/word-crack-a-word-puzzle-game/id1039752155?ls=1&mt=8";
     }
     public void GoBack()
     {
@@ -345,8 +341,7 @@ public class GameHome : MonoBehaviour
 
 
             string path = Path.Combine(Application.persistentDataPath, DateTime.Now.ToString("yyyy-MM-dd-HHmmss") + ".png");
-            System.IO.File.WriteAllBytes(path, texture.EncodeToPNG());
-            System.IO.File.WriteAllBytes(path, bytes);
+            File.WriteAllBytes(path, bytes);
 
             AndroidJavaClass intentClass = new AndroidJavaClass("android.content.Intent");
             AndroidJavaObject intentObject = new AndroidJavaObject("android.content.Intent");

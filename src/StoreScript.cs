@@ -52,8 +52,6 @@ public class StoreScript : MonoBehaviour
             StringValues.SaveData();
         }
         print("share butten is clicked.....");
-        string message = "I have got " + StringValues.Score + " Points. Let's see if you could beat mine. ";
-        string url = "https://itunes.apple.com/us/app/word-crack-a-word-puzzle-game/id1039752155?ls=1&mt=8";
     }
     public void GoBack()
     {
