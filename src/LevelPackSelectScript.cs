@@ -48,12 +48,12 @@ public class LevelPackSelectScript : MonoBehaviour {
 	}
 
 		// Texts are read as triples per pack in hierarchy order: title, size, then points.
-		Text[] texxt = GetComponentsInChildren<Text> ();
+		Text[] texts = GetComponentsInChildren<Text> ();
 		for (int i = 0; i < LevelPackTitle.Length; i++) {
-			texxt [Index].text = LevelPackTitle [i];
-			texxt [Index].text = texxt [Index].text.ToUpper ();
-			texxt [Index + 1].text = gridSize [i];
-			texxt [Index + 2].text = LevelpackPoint [i] + string.Empty;
+			texts [Index].text = LevelPackTitle [i];
+			texts [Index].text = texts [Index].text.ToUpper ();
+			texts [Index + 1].text = gridSize [i];
+			texts [Index + 2].text = LevelpackPoint [i] + string.Empty;
 			Index += 3;
 		}
 		googleAnalytics.LogScreen(new AppViewHitBuilder()
@@ -67,7 +67,7 @@ public class LevelPackSelectScript : MonoBehaviour {
 	void Update () {
 		if (Input.GetKeyDown (KeyCode.Escape)) {
 
-			Application.LoadLevel(0);
+			Application.LoadLevel(loadBackScene);
 		}
 	}
 

@@ -35,8 +35,6 @@ public class LvPackGridArrangement : MonoBehaviour {
 			StartCoroutine(creatSubLevel (go, i, checkIndex));
 			checkIndex++;
 		}
-		for (int i = 0; i < (20 - StringValues.LevelsInCurrentlevelPack); i++) {
-		}
 
 	}
 	// Use this for initialization
@@ -58,7 +56,7 @@ public class LvPackGridArrangement : MonoBehaviour {
 
 		go.name = string.Empty + (i+1);
 		go.transform.parent = this.transform;
-		go.transform.localScale = new Vector3 (1,1,1);
+		go.transform.localScale = Vector3.one;
 		// Passing true includes inactive children, so a hidden Fad is still found.
 		Transform[] tr = go.GetComponentsInChildren<Transform>(true);
 		for (int j = 0; j < tr.Length; j++) {
